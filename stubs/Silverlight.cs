@@ -89,7 +89,7 @@ namespace System.Windows
             foreach (var child in element.Elements())
             {
                 var parts = child.Name.LocalName.Split('.');
-                var list = type.GetProperty(parts.Length == 2 ? parts[1] : "Children") ?? type.GetProperty("Items");
+                var list = parts.Length == 2 ? type.GetProperty(parts[1]) : type.GetProperty("Children") ?? type.GetProperty("Items");
                 foreach (var item in parts.Length == 2 ? child.Elements().Select(New) : new[] { New(child) })
                 {
                     if (list != null)

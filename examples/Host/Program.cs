@@ -10,15 +10,16 @@ Run(app.Start);
 for (string line; (line = Console.ReadLine()) != null;)
 {
     var words = line.Split(' ', 4);
-    var menu = RadContextMenu.GetContextMenu(Grid());
+    var grid = Grid();
+    var menu = RadContextMenu.GetContextMenu(grid);
     Run(() =>
     {
         if (words[0] == "right")
-            menu.Open(words.Length > 1 ? Grid().Rows[int.Parse(words[1]) - 1] : Grid());
+            menu.Open(words.Length > 1 ? grid.Rows[int.Parse(words[1]) - 1] : grid);
         else if (words[0] == "menu")
             menu.Click(menu.Items.First(i => i.Header.Equals(words[1])));
         else if (words[0] == "type")
-            Grid().EditCell(Grid().Rows[int.Parse(words[1]) - 1], words[2], words[3]);
+            grid.EditCell(grid.Rows[int.Parse(words[1]) - 1], words[2], words[3]);
         else if (words[0] == "click")
             Tree(((UserControl)app.RootVisual).Content).OfType<Button>().First(b => b.Content.Equals(words[1])).OnClick();
     });
