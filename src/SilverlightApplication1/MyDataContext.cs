@@ -41,8 +41,7 @@ namespace SilverlightApplication1
                 {
                     this._Data = new ObservableCollection<MyTable>();
 
-                    var temp = this.Context.Load(this.Context.GetMyTablesQuery());
-                    temp.Completed += (s, e) =>
+                    this.Context.Load(this.Context.GetMyTablesQuery()).Completed += (s, e) =>
                     {
                         this.Context.MyTables.ToList().ForEach(this._Data.Add);
 
