@@ -6,13 +6,13 @@ using System.Windows;
 using SilverlightApplication1;
 using Xunit;
 
-public class JobTests : IDisposable
+public class AppTests : IDisposable
 {
     private const string Stored = "1    1 | alice\n2    2 | bob\n\n";
     private readonly string page;
     private readonly Process server;
 
-    public JobTests()
+    public AppTests()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
